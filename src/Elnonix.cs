@@ -2,9 +2,7 @@ using System;
 using System.Management;
 using System.Security.Cryptography;
 using System.Web;
-using SeoSuitDLL.SeoTool;
 using SeoSuitDLL.Common;
-using SeoSuitDLL.DAL;
 namespace SeoSuitDLL {
 	/// <summary>
 	/// Static vendor details plus a machine code derived from the first network adapter's hardware

@@ -193,7 +193,11 @@ namespace SeoSuitDLL
             try
             {
                 HttpWebRequest http = WebRequest.Create(strPR) as HttpWebRequest;
-                String html = new StreamReader(http.GetResponse().GetResponseStream()).ReadToEnd();
+                String html;
+                using (WebResponse response = http.GetResponse())
+                {
+                    html = new StreamReader(response.GetResponseStream()).ReadToEnd();
+                }
                 if (html.Length == 0)
                 {
                     return 0;
