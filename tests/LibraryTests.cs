@@ -1,5 +1,4 @@
 using System;
-using System.Text.RegularExpressions;
 using SeoSuitDLL;
 using SeoSuitDLL.Common;
 using Xunit;

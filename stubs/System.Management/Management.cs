@@ -36,9 +36,11 @@ namespace System.Management
                 string[] keys = { "vendor_id", "cpu family", "model", "stepping", "CPU implementer", "CPU variant", "CPU part", "CPU revision" };
                 foreach (string block in File.ReadAllText("/proc/cpuinfo").Split(new[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    Dictionary<string, string> fields = block.Split('\n').Where(line => line.Contains(":"))
-                        .GroupBy(line => line.Substring(0, line.IndexOf(':')).Trim())
-                        .ToDictionary(g => g.Key, g => g.First().Substring(g.First().IndexOf(':') + 1).Trim());
+                    Dictionary<string, string> fields = new Dictionary<string, string>();
+                    foreach (string line in block.Split('\n').Where(line => line.Contains(":")))
+                    {
+                        fields[line.Substring(0, line.IndexOf(':')).Trim()] = line.Substring(line.IndexOf(':') + 1).Trim();
+                    }
                     if (!fields.ContainsKey("processor"))
                     {
                         continue;
