@@ -24,14 +24,15 @@ namespace SeoSuitDLL {
 		}
 		private static String GetCPUID(){
             try{
-                ManagementClass cimobject = new ManagementClass("Win32_Processor");
-                ManagementObjectCollection moc = cimobject.GetInstances();
                 string strID = null;
-                foreach (ManagementObject mo in moc){
-                    // Only the first processor is read; a null ProcessorId throws here and the
-                    // catch returns "0".
-                    strID = mo.Properties["ProcessorId"].Value.ToString();
-                    break;
+                using (ManagementClass cimobject = new ManagementClass("Win32_Processor"))
+                using (ManagementObjectCollection moc = cimobject.GetInstances()){
+                    foreach (ManagementObject mo in moc){
+                        // Only the first processor is read; a null ProcessorId throws here and the
+                        // catch returns "0".
+                        strID = mo.Properties["ProcessorId"].Value.ToString();
+                        break;
+                    }
                 }
                 return strID;
             }catch(Exception){
@@ -40,17 +41,19 @@ namespace SeoSuitDLL {
 		}
 		private static String GetNetworkID(){
             try{
-                ManagementObjectSearcher query = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapterConfiguration");
                 string macaddress = null;
-                foreach (ManagementObject mo in query.Get()){
-                    object value = mo["MACAddress"];
-                    if(value == null){
-                        continue;
-                    }
-                    macaddress = value.ToString().Trim();
-                    // An empty address is kept only if no later adapter has one.
-                    if(macaddress!=""){
-                        break;
+                using (ManagementObjectSearcher query = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapterConfiguration"))
+                using (ManagementObjectCollection moc = query.Get()){
+                    foreach (ManagementObject mo in moc){
+                        object value = mo["MACAddress"];
+                        if(value == null){
+                            continue;
+                        }
+                        macaddress = value.ToString().Trim();
+                        // An empty address is kept only if no later adapter has one.
+                        if(macaddress!=""){
+                            break;
+                        }
                     }
                 }
                 return macaddress;

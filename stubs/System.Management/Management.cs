@@ -27,8 +27,12 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : List<ManagementObject>
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
     {
+        public void Dispose()
+        {
+        }
+
         internal ManagementObjectCollection(string className)
         {
             if (className == "Win32_Processor")
@@ -61,8 +65,12 @@ namespace System.Management
         }
     }
 
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
+        public void Dispose()
+        {
+        }
+
         private readonly string path;
 
         public ManagementClass(string path)
@@ -76,8 +84,12 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
+        public void Dispose()
+        {
+        }
+
         private readonly string query;
 
         public ManagementObjectSearcher(string query)
