@@ -1,7 +1,5 @@
 using System;
 using System.Management;
-using System.Security.Cryptography;
-using System.Web;
 using SeoSuitDLL.Common;
 namespace SeoSuitDLL {
 	/// <summary>

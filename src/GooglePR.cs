@@ -2,10 +2,6 @@ using System;
 using System.Net;
 using System.IO;
 using System.Text.RegularExpressions;
-using System.Drawing.Design;
-using System.Windows.Forms;
-using System.Xml.Serialization;
-using SeoSuitDLL;
 using  SeoSuitDLL.Common;
 
 namespace SeoSuitDLL
