@@ -38,7 +38,7 @@ namespace SeoSuitDLL
                 if (!Utils.IsURL(url))
                 {
 
-                    url ="http://"+ url.ToString();
+                    url ="http://"+ url;
                 }
                 if (Utils.IsURL(url))
                 {
@@ -76,7 +76,7 @@ namespace SeoSuitDLL
                 if (!Utils.IsURL(url))
                 {
 
-                    url = "http://" + url.ToString();
+                    url = "http://" + url;
                 }
                 if (Utils.IsURL(url))
                 {
@@ -90,7 +90,7 @@ namespace SeoSuitDLL
                 // server fails the result is 0.
                 for (int i = 0; i < strIPArray.Length; i++)
                 {
-                    q = GetGooglePR(url, strIPArray[i].ToString());
+                    q = GetGooglePR(url, strIPArray[i]);
                     if (q > pr)
                     {
                         pr = q;
@@ -188,7 +188,7 @@ namespace SeoSuitDLL
             string strPR = string.Format("http://" + strIP + "/search?client=navclient-auto&ch={0}&features=Rank&q=info:{1}", ch, url);
             try
             {
-                HttpWebRequest http = WebRequest.Create(strPR) as HttpWebRequest;
+                WebRequest http = WebRequest.Create(strPR);
                 String html;
                 using (WebResponse response = http.GetResponse())
                 {

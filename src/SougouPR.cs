@@ -18,7 +18,7 @@ namespace SeoSuitDLL
                 //搜狗值
                 if (!Common.Utils.IsURL(url))
                 {
-                    url = "http://" + url.ToString();
+                    url = "http://" + url;
                 }
                 if (Common.Utils.IsURL(url))
                 {
