@@ -66,7 +66,7 @@ namespace SeoSuitDLL
         /// <returns></returns>
         public static int Value(string o, string url,bool n)
         {
-            int q = 0; 
+            int ipPR = 0; 
             //搜索引擎值
             //获得网站值
 
@@ -90,10 +90,10 @@ namespace SeoSuitDLL
                 // server fails the result is 0.
                 for (int i = 0; i < strIPArray.Length; i++)
                 {
-                    q = GetGooglePR(url, strIPArray[i]);
-                    if (q > pr)
+                    ipPR = GetGooglePR(url, strIPArray[i]);
+                    if (ipPR > pr)
                     {
-                        pr = q;
+                        pr = ipPR;
                     }
 
                 }
